@@ -1,0 +1,8 @@
+namespace MilaTra
+{
+    public interface IReferenceContainer
+    {
+        void AddReference(TIEntity tIEntity);
+        void AddProperty(TIProperty tIProperty);
+    }
+}
