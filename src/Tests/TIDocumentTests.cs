@@ -35,8 +35,21 @@ namespace MilaTra.Tests
             job.AddReference(new TIEntity(EntityName.Part, 0, "P1"));
             doc.AddReference(job);
 
-            Assert.Equal("<tm><job id=\"5\"><quantity>2</quantity><part code=\"P1\" /></job></tm>",
+            Assert.Equal("<tm version=\"0.5.0\"><job id=\"5\"><quantity>2</quantity><part code=\"P1\" /></job></tm>",
                 doc.ToXml().ToString(SaveOptions.DisableFormatting));
+        }
+
+        [Fact]
+        public void ParseReadsBackWhatToXmlWrote()
+        {
+            var doc = new TIDocument();
+            var job = new TIEntity(EntityName.Job, 5, "J5");
+            job.AddProperty(new TIProperty(PropertyName.Ratio, "0.25"));
+            job.AddReference(new TIEntity(EntityName.Lot, "L1"));
+            doc.AddReference(job);
+            var written = doc.ToXml();
+
+            Assert.Equal(written.ToString(), TIDocument.Parse(written).ToXml().ToString());
         }
 
         [Fact]

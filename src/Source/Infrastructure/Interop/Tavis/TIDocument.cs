@@ -63,7 +63,7 @@ namespace MilaTra
 		public XDocument ToXml()
 		{
 			XDocument xDoc = new XDocument();
-			var manifestElement = new XElement("tm");
+			var manifestElement = new XElement("tm", new XAttribute("version", _Version));
 			xDoc.Add(manifestElement);
 
 			foreach (var tiEntity in Entities)
