@@ -10,8 +10,8 @@ namespace MilaTra.Tests
         public void ParseReadsEntitiesAndProperties()
         {
             var doc = TIDocument.Parse(XDocument.Parse(
-                "<tm version=\"0.5.0\"><job id=\"7\"><quantity>3</quantity><part code=\"P1\"><ratio>0.5</ratio></part></job>" +
-                "<lot id=\"9\" code=\"L9\" /></tm>"));
+                "<tm version=\"0.5.0\"><job id=\"7\"><quantity>3</quantity><part code=\"P1\"><ratio>0.5</ratio></part>" +
+                "<link rel=\"self\" href=\"/jobs/7\" /></job><lot id=\"9\" code=\"L9\" /><link rel=\"next\" href=\"/page/2\" /></tm>"));
 
             Assert.Equal(2, doc.Entities.Count);
             var job = doc.Entities[0];
@@ -22,6 +22,10 @@ namespace MilaTra.Tests
             Assert.Equal((EntityName.Part, 0, "P1"), (part.Name, part.Id, part.Code));
             var ratio = Assert.Single(part.Properties);
             Assert.Equal((PropertyName.Ratio, "0.5"), (ratio.Name, ratio.Value));
+            var jobLink = Assert.Single(job.Links);
+            Assert.Equal(("self", "/jobs/7"), (jobLink.Rel, jobLink.Href));
+            var rootLink = Assert.Single(doc.Links);
+            Assert.Equal(("next", "/page/2"), (rootLink.Rel, rootLink.Href));
             var lot = doc.Entities[1];
             Assert.Equal((EntityName.Lot, 9, "L9"), (lot.Name, lot.Id, lot.Code));
         }
@@ -46,6 +50,7 @@ namespace MilaTra.Tests
             var job = new TIEntity(EntityName.Job, 5, "J5");
             job.AddProperty(new TIProperty(PropertyName.Ratio, "0.25"));
             job.AddReference(new TIEntity(EntityName.Lot, "L1"));
+            job.AddLink(new TILink("self", "/jobs/5"));
             doc.AddReference(job);
             var written = doc.ToXml();
 

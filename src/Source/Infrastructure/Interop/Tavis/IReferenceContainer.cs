@@ -4,5 +4,6 @@ namespace MilaTra
     {
         void AddReference(TIEntity tIEntity);
         void AddProperty(TIProperty tIProperty);
+        void AddLink(TILink tILink);
     }
 }

@@ -107,6 +107,10 @@ namespace MilaTra
                     }
                     ParseChildElements(element, entity);
 				}
+				else if (element.Name.LocalName == "link")
+				{
+					parent.AddLink(new TILink(element.Attribute("rel").Value, element.Attribute("href").Value));
+				}
 				else
 				{
 					parent.AddProperty(new TIProperty(TIProperty.ParseToken(element.Name.LocalName), element.Value));
