@@ -137,7 +137,7 @@ namespace MilaTra
 
             if (!string.IsNullOrEmpty(Code))
             {
-                entityElement.Add(new XAttribute("code", Code ?? string.Empty));
+                entityElement.Add(new XAttribute("code", Code));
             }
 
             foreach (var tiProperty in Properties)
