@@ -2,8 +2,8 @@ namespace MilaTra
 {
     public interface IReferenceContainer
     {
-        void AddReference(TIEntity tIEntity);
-        void AddProperty(TIProperty tIProperty);
-        void AddLink(TILink tILink);
+        void AddReference(TIEntity entity);
+        void AddProperty(TIProperty property);
+        void AddLink(TILink link);
     }
 }

@@ -21,18 +21,18 @@ namespace MilaTra
 
 		private static readonly Version _Version = new Version(0, 5, 0);
 
-		public void AddReference(TIEntity tIEntity)
+		public void AddReference(TIEntity entity)
 		{
-			_Entities.Add(tIEntity);
+			_Entities.Add(entity);
 		}
 
-		public void AddLink(TILink tILink)
+		public void AddLink(TILink link)
 		{
-			_Links.Add(tILink);
+			_Links.Add(link);
 		}
 
 
-		public void AddProperty(TIProperty tIProperty)
+		public void AddProperty(TIProperty property)
 		{
 			throw new InvalidOperationException("Cannot add properties to the root element.");
 		}

@@ -76,20 +76,20 @@ namespace MilaTra
             get { return _Links; }
         }
 
-        public void AddReference(TIEntity tIEntity)
+        public void AddReference(TIEntity entity)
         {
-            _Entities.Add(tIEntity);
+            _Entities.Add(entity);
         }
 
-        public void AddProperty(TIProperty tIProperty)
+        public void AddProperty(TIProperty property)
         {
-            _Properties.Add(tIProperty);
+            _Properties.Add(property);
         }
 
 
-        public void AddLink(TILink tILink)
+        public void AddLink(TILink link)
         {
-            _Links.Add(tILink);
+            _Links.Add(link);
         }
 
         private static readonly EntityToken[] Tokens =
